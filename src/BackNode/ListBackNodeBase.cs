@@ -96,7 +96,7 @@ namespace LANNOLOR.Amelia.SharedComponents.BackNode
             if (cancelEventArgs == null || !cancelEventArgs.Cancel)
             {
                 Children.InsertRange(Children.Count, tempBackNodes);
-                OnSubNodeChanged(new SubNodeChangedEventArgs(tempBackNodes, ListNodeChangedAction.Append, Children.Count, null));
+                OnSubNodeChanged(new SubNodeChangedEventArgs(tempBackNodes, ListNodeChangedAction.Append, Children.Count - 1, null));
             }
 
         }

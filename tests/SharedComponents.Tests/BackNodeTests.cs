@@ -103,8 +103,7 @@ namespace SharedComponents.Tests
             var list = NewList();
             var a = new BackNodeBase(list) { TreeNodeTitle = "a" };
             list.UpdateListBackNode(-1, ListNodeChangedAction.Append, new object[] { a });
-            Assert.Equal("changing Append 0", _events[0]);
-            Assert.StartsWith("changed Append", _events[1]);
+            Assert.Equal(new[] { "changing Append 0", "changed Append 0" }, _events);
             _events.Clear();
 
             var nodes = new List<object> { new BackNodeBase(list) { TreeNodeTitle = "b" }, "not a node", new BackNodeBase(list) { TreeNodeTitle = "c" } };
