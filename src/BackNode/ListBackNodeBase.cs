@@ -109,13 +109,19 @@ namespace LANNOLOR.Amelia.SharedComponents.BackNode
         /// <param name="reverse"></param>
         public virtual void AddSubNodes(List<IBackNode> subNodes,bool reverse=false)
         {
-            // Unlike AddSubNode, there is no check against T here. PreAddSubNode runs for every
-            // node even if the change is then cancelled.
+            // As in AddSubNode, a node that is not of type T is refused. PreAddSubNode runs for
+            // every node even if the change is then cancelled.
+            if (subNodes.Any(x => !(x is T)))
+            {
+                throw new BackNodeException("Node type is not matched");
+            }
             subNodes.ForEach(x=>PreAddSubNode(x));
            
             List<IBackNode> tempBackNodes = new List<IBackNode>(subNodes);
+            if (reverse)
+                tempBackNodes.Reverse();
             SubNodeChangingCancelEventArgs cancelEventArgs = new SubNodeChangingCancelEventArgs(tempBackNodes,
-                ListNodeChangedAction.Append, Children.Count, null);
+                ListNodeChangedAction.Append, reverse ? 0 : Children.Count, null);
 
             OnSubNodeChanging(cancelEventArgs);
             if (cancelEventArgs == null || !cancelEventArgs.Cancel)
@@ -123,8 +129,8 @@ namespace LANNOLOR.Amelia.SharedComponents.BackNode
                 var newList = new List<IBackNode>(subNodes);
                 var index = Children.Count;
                 // With reverse the nodes go to the front in reversed order: adding [x, y] to [a]
-                // gives [y, x, a]. The changing event still reports the old count, the changed
-                // event reports 0, and both carry the nodes in their given order.
+                // gives [y, x, a]. Both events then report 0 and carry the nodes in that
+                // reversed order.
                 if (reverse)
                 {
                     newList.Reverse();
@@ -289,8 +295,8 @@ namespace LANNOLOR.Amelia.SharedComponents.BackNode
                     // extInfo must not be null for Append and ChangePosition.
                     if (extInfo.Length > 0)
                     {
-                        // List items that are not IBackNode are skipped, and the rest are appended
-                        // without the T check.
+                        // List items that are not IBackNode are skipped, and the rest must be of
+                        // type T.
                         if (extInfo[0] is IList)
                         {
                             var subNodes = new List<IBackNode>();

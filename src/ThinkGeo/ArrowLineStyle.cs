@@ -137,8 +137,8 @@ namespace LANNOLOR.Amelia.SharedComponents.ThinkGeo
                 // same drawing level, so it lies on top.
                 canvas.DrawLine(feature, OuterPen, DrawingLevel.LevelOne);
                 
-                // If needed, draw the flow arrows here.
-                if (DrawArrow)
+                // If needed, draw the flow arrows here. Only a single line gets an arrow.
+                if (DrawArrow && lineShape != null)
                 {
                     bool direction = true;
 

@@ -119,10 +119,15 @@ namespace LANNOLOR.Amelia.SharedComponents.ThinkGeo
                     double delta_y = lineShape.Vertices[0].Y - lineShape.Vertices[vertices_Count - 1].Y;
 
                     double angle = 0;
-                    // If either delta is zero the slope stays 0 and the image is drawn unrotated.
+                    // If delta_y is zero the slope stays 0 and the image is drawn unrotated. A
+                    // vertical chord gets an infinite slope, so the image is turned 90 degrees.
                     if (delta_x != 0 && delta_y != 0)
                     {
                         angle = delta_y / delta_x;
+                    }
+                    else if (delta_y != 0)
+                    {
+                        angle = double.PositiveInfinity;
                     }
 
                     // Convert radians to degrees by multiplying radians by 180 divided by pi

@@ -165,7 +165,7 @@ namespace SharedComponents.Tests
             var list = NewList("a");
             list.AddSubNodes(new List<IBackNode> { new BackNodeBase(list) { TreeNodeTitle = "x" }, new BackNodeBase(list) { TreeNodeTitle = "y" } }, true);
             Assert.Equal("y,x,a", Titles(list));
-            Assert.Equal(new[] { "changing Append 1", "changed Append 0" }, _events);
+            Assert.Equal(new[] { "changing Append 0", "changed Append 0" }, _events);
         }
 
         [Fact]

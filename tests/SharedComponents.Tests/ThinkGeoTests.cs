@@ -26,7 +26,7 @@ namespace SharedComponents.Tests
 
             public override void DrawLine(BaseShape shape, GeoPen pen, DrawingLevel drawingLevel)
             {
-                Lines.Add((LineShape)shape);
+                Lines.Add(shape as LineShape);
                 Pens.Add(pen);
             }
 
@@ -86,6 +86,8 @@ namespace SharedComponents.Tests
         {
             Assert.Single(Draw(new ArrowLineStyle(), Line(5, 5, 5, 5)).Lines);
             Assert.Equal(2, Draw(new ArrowLineStyle { DrawArrow = false }, Line(0, 0, 1, 1), Line(1, 1, 2, 3)).Lines.Count);
+            // A feature that is not a single line keeps its outline and gets no arrow.
+            Assert.Single(Draw(new ArrowLineStyle(), new Feature(new PointShape(1, 1))).Lines);
         }
 
         [Fact]
@@ -104,7 +106,7 @@ namespace SharedComponents.Tests
 
             Assert.Equal(2, canvas.Lines.Count);
             Assert.Equal(new double[] { 10, 10, 45 }, canvas.Images[0].Select(v => Math.Round(v, 4)));
-            Assert.Equal(new double[] { 15, 10, 0 }, canvas.Images[1]);
+            Assert.Equal(new double[] { 15, 10, 90 }, canvas.Images[1]);
             Assert.Equal(2, canvas.Images.Count);
         }
 
