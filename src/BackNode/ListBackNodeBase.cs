@@ -117,27 +117,24 @@ namespace LANNOLOR.Amelia.SharedComponents.BackNode
             }
             subNodes.ForEach(x=>PreAddSubNode(x));
            
-            List<IBackNode> tempBackNodes = new List<IBackNode>(subNodes);
+            var newList = new List<IBackNode>(subNodes);
+            var index = Children.Count;
+            // With reverse the nodes go to the front in reversed order: adding [x, y] to [a]
+            // gives [y, x, a]. Both events then report 0 and carry the nodes in that reversed
+            // order.
             if (reverse)
-                tempBackNodes.Reverse();
-            SubNodeChangingCancelEventArgs cancelEventArgs = new SubNodeChangingCancelEventArgs(tempBackNodes,
-                ListNodeChangedAction.Append, reverse ? 0 : Children.Count, null);
+            {
+                newList.Reverse();
+                index = 0;
+            }
+            SubNodeChangingCancelEventArgs cancelEventArgs = new SubNodeChangingCancelEventArgs(newList,
+                ListNodeChangedAction.Append, index, null);
 
             OnSubNodeChanging(cancelEventArgs);
             if (cancelEventArgs == null || !cancelEventArgs.Cancel)
             {
-                var newList = new List<IBackNode>(subNodes);
-                var index = Children.Count;
-                // With reverse the nodes go to the front in reversed order: adding [x, y] to [a]
-                // gives [y, x, a]. Both events then report 0 and carry the nodes in that
-                // reversed order.
-                if (reverse)
-                {
-                    newList.Reverse();
-                    index = 0;
-                }
                 Children.InsertRange(index, newList);
-                OnSubNodeChanged(new SubNodeChangedEventArgs(tempBackNodes, ListNodeChangedAction.Append, index, null));
+                OnSubNodeChanged(new SubNodeChangedEventArgs(newList, ListNodeChangedAction.Append, index, null));
             }
         }
 
