@@ -4,7 +4,6 @@ using Microsoft.Practices.CompositeUI.EventBroker;
 using System;
 using System.Collections.Generic;
 using LANNOLOR.Amelia.Infrastructure.Interface;
-using Interlocked = System.Threading.Interlocked;
 
 namespace LANNOLOR.Amelia.SharedComponents.BackNode
 {

@@ -6,8 +6,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Interlocked = System.Threading.Interlocked;
-using PublicationAttribute = Microsoft.Practices.CompositeUI.EventBroker.EventPublicationAttribute;
 
 namespace LANNOLOR.Amelia.SharedComponents.BackNode
 {
@@ -387,10 +385,10 @@ namespace LANNOLOR.Amelia.SharedComponents.BackNode
         /// Published through the event broker with global scope, so subscribers anywhere in the
         /// application receive it.
         /// </summary>
-        [PublicationAttribute("topic://TreeView/BackNodeSubNodeChangedEvent", PublicationScope.Global)]
+        [EventPublication("topic://TreeView/BackNodeSubNodeChangedEvent", PublicationScope.Global)]
         public event EventHandler<SubNodeChangedEventArgs> SubNodeChangedHandler;
 
-        [PublicationAttribute("topic://TreeView/BackNodeSubNodeChangingEvent", PublicationScope.Global)]
+        [EventPublication("topic://TreeView/BackNodeSubNodeChangingEvent", PublicationScope.Global)]
         public event EventHandler<SubNodeChangingCancelEventArgs> SubNodeChangingHandler;
 
         protected virtual void OnSubNodeChanging(SubNodeChangingCancelEventArgs arg)
