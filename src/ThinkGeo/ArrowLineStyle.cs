@@ -33,8 +33,7 @@ namespace LANNOLOR.Amelia.SharedComponents.ThinkGeo
         #region Fields
 
         /// <summary>
-        /// Nothing in the code shown reads this field; only the FlowDirectionColumn property uses
-        /// it.
+        /// Only the FlowDirectionColumn property uses this field.
         /// </summary>
         private string _flowDirectionColumn;
 
@@ -156,7 +155,7 @@ namespace LANNOLOR.Amelia.SharedComponents.ThinkGeo
                     {
                         // The tip is vertex Count/2 and the tail is the vertex before it. Both 5
                         // and 4 vertices give tip 2 and tail 1.
-                        firstVertIndex = direction ? lineShape.Vertices.Count / 2 + 1 - 1 : (lineShape.Vertices.Count + 1) / 2 - 1;
+                        firstVertIndex = direction ? lineShape.Vertices.Count / 2 : (lineShape.Vertices.Count + 1) / 2 - 1;
                         secondVertIndex = direction ? firstVertIndex - 1 : firstVertIndex + 1;
                     }
 
