@@ -147,8 +147,7 @@ namespace LANNOLOR.Amelia.SharedComponents.ThinkGeo
             // The image is re-encoded as BMP into memory so the GeoImage can be built from a
             // stream.
             image.Save(imageStream, ImageFormat.Bmp);
-            var geoImage = new GeoImage(imageStream);
-            return geoImage;
+            return new GeoImage(imageStream);
         }
     }
 }
